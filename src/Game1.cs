@@ -135,6 +135,10 @@ namespace WindowsGame1
                 newState.volume = volume;
                 newState.mutes = mute;
             }
+            if (newState.GetType() == typeof(state_shop))
+            {
+                newState.hat = hat;
+            }
             if (newState.GetType() == typeof(state_EndGame))
             {
                 newState.volume = volume;
