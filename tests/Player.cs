@@ -9,14 +9,14 @@ namespace WindowsGame1.Tests
     /// <summary>
     /// Plays the built game as a user does: starts it in a working directory of its own with the
     /// given config.txt, finds its window on the X display, gives it keys and clicks with xdotool
-    /// and reads back what it draws with xwd. Sounds named in tones are swapped for a tone in a
+    /// and reads back what it draws with xwd. Sounds named in tones are swapped for a steady sound in a
     /// copy of the game, whose OpenAL output is written to out.wav.
     /// </summary>
     sealed class Player : IDisposable
     {
         static readonly string Game = typeof(Player).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "Game").Value;
 
-        public readonly string Dir = Directory.CreateTempSubdirectory("rammus").FullName;
+        readonly string Dir = Directory.CreateTempSubdirectory("rammus").FullName;
         readonly Process game;
         string window = "";
 
@@ -86,14 +86,26 @@ namespace WindowsGame1.Tests
             return xnb[^4] << 16 | xnb[^3] << 8 | xnb[^2];
         }
 
-        public bool Shows(string asset, int x, int y, int seconds = 10) => Until(() => Shot()(x, y) == Colour(asset), seconds);
+        /// <summary>Waits until the asset's colour is drawn at x and y, or anywhere in the box of width and height from there.</summary>
+        public bool Shows(string asset, int x, int y, int width = 1, int height = 1, int seconds = 10)
+        {
+            int colour = Colour(asset);
+            return Until(() =>
+            {
+                Func<int, int, int> shot = Shot();
+                for (int i = 0; i < width * height; i++)
+                    if (shot(x + i % width, y + i / width) == colour)
+                        return true;
+                return false;
+            }, seconds);
+        }
 
         /// <summary>How many cells of a digit strip, each width wide, are drawn from x on in a row.</summary>
         public int Digits(string font, int x, int y, int width)
         {
             Func<int, int, int> shot = Shot();
-            int n = 0;
-            while (shot(x + n * width + width / 2, y) == Colour(font))
+            int n = 0, colour = Colour(font);
+            while (shot(x + n * width + width / 2, y) == colour)
                 n++;
             return n;
         }
@@ -114,27 +126,26 @@ namespace WindowsGame1.Tests
         public List<float> Bursts()
         {
             Thread.Sleep(500);
-            Dispose();
+            Stop();
             byte[] wav = File.ReadAllBytes(Path.Combine(Dir, "out.wav"));
             List<float> peaks = new List<float>();
-            int quiet = int.MaxValue;
-            for (int i = wav.AsSpan().IndexOf("data"u8) + 8; i + 4 <= wav.Length; i += 4)
+            int start = wav.AsSpan().IndexOf("data"u8) + 8, heard = -1;
+            for (int i = start; i + 4 <= wav.Length; i += 4)
             {
                 float level = Math.Abs(BitConverter.ToSingle(wav, i));
                 if (level > 0.001f)
                 {
-                    if (quiet > 9600)
+                    // A sound is new after a tenth of a second of silence: 9600 samples at 48 kHz in stereo.
+                    if (heard < 0 || i - heard > 9600 * 4)
                         peaks.Add(0);
                     peaks[^1] = Math.Max(peaks[^1], level);
-                    quiet = 0;
+                    heard = i;
                 }
-                else
-                    quiet++;
             }
             return peaks;
         }
 
-        /// <summary>Writes a 0.3 s tone at 440 Hz as a SoundEffect .xnb, in the layout mgcb gives DesktopGL.</summary>
+        /// <summary>Writes 0.3 s of one steady level, which sounds add up to whatever their phase, as a SoundEffect .xnb in the layout mgcb gives DesktopGL.</summary>
         static void Tone(string path)
         {
             using BinaryWriter w = new BinaryWriter(File.Create(path));
@@ -158,7 +169,7 @@ namespace WindowsGame1.Tests
             w.Write((short)0);
             w.Write(6615 * 2);
             for (int i = 0; i < 6615; i++)
-                w.Write((short)(16000 * Math.Sin(i * 2 * Math.PI * 440 / 22050)));
+                w.Write((short)16000);
             w.Write(0);
             w.Write(0);
             w.Write(300);
@@ -182,11 +193,17 @@ namespace WindowsGame1.Tests
             return output.ToArray();
         }
 
-        public void Dispose()
+        void Stop()
         {
             if (!game.HasExited)
                 game.Kill(true);
             game.WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            Directory.Delete(Dir, true);
         }
     }
 }
