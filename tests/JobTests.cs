@@ -86,6 +86,14 @@ namespace WindowsGame1.Tests
         }
 
         [Fact]
+        public void ClosingTheWindowEndsTheProgram()
+        {
+            using Player p = new Player("0");
+            Assert.True(p.Shows("menu", 400, 240));
+            Assert.True(p.Close());
+        }
+
+        [Fact]
         public void ShopWearsTheChosenHatInLaterRunsAndMarksItOnTheNextVisit()
         {
             using Player p = new Player("2000");

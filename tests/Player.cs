@@ -68,6 +68,16 @@ namespace WindowsGame1.Tests
             Thread.Sleep(100);
         }
 
+        /// <summary>Asks the window to close, as a window manager does for its close button, and waits for the game to end.</summary>
+        public bool Close()
+        {
+            Run("/usr/bin/python3", "-c", "import sys\nfrom Xlib import display, protocol, X\nd = display.Display()\n" +
+                "w = d.create_resource_object('window', int(sys.argv[1]))\n" +
+                "w.send_event(protocol.event.ClientMessage(window=w, client_type=d.intern_atom('WM_PROTOCOLS'), data=(32, [d.intern_atom('WM_DELETE_WINDOW'), X.CurrentTime, 0, 0, 0])))\n" +
+                "d.flush()", window);
+            return game.WaitForExit(10000);
+        }
+
         /// <summary>The window as it is drawn now, as 0xRRGGBB at x and y.</summary>
         public Func<int, int, int> Shot()
         {
