@@ -85,8 +85,8 @@ namespace WindowsGame1.Tests
             if (xwd.Length < 100)
                 return (x, y) => -1;
             int Field(int i) => BinaryPrimitives.ReadInt32BigEndian(xwd.AsSpan(i * 4));
-            int data = Field(0) + Field(19) * 12;
-            return (x, y) => BitConverter.ToInt32(xwd, data + y * Field(12) + x * 4) & 0xFFFFFF;
+            int data = Field(0) + Field(19) * 12, line = Field(12);
+            return (x, y) => BitConverter.ToInt32(xwd, data + y * line + x * 4) & 0xFFFFFF;
         }
 
         /// <summary>The one colour of a placeholder texture: the last pixel of its .xnb.</summary>
