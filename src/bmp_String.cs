@@ -27,11 +27,9 @@ namespace WindowsGame1
                 if (character >= 'A' && character <= 'Z')
                 {
                     character -= 'A';
-                    // Source X steps by 8 while glyphs are 9 wide, and the on-screen step ignores
-                    // Scaling, so letters overlap once scaled.
                     spBatch.Draw(font,
-                        new Vector2(position.X + (i * 8) , position.Y),
-                        new Rectangle(character * 8, 0, 9, 10),
+                        new Vector2(position.X + (i * 8 * Scaling) , position.Y),
+                        new Rectangle(character * 9, 0, 9, 10),
                         Color.White,
                         0,
                         Vector2.Zero,

@@ -45,6 +45,10 @@ namespace WindowsGame1
         float spin_angle;
 
         float speed;
+        /// <summary>
+        /// How far the towers moved on the last frame.
+        /// </summary>
+        float turret_step;
         bool isJumping;
         bool isGrounded = true;
 
@@ -170,10 +174,11 @@ namespace WindowsGame1
                 turret_CD = r.Next(800, 1500)/(speed*2);
                 
             }
+            turret_step = gameTime.ElapsedGameTime.Milliseconds / 1000f * speed;
             for (int i = 0; i < Turrets.Count; i++)
             {
                 float X = Turrets[i].X;
-                X -= gameTime.ElapsedGameTime.Milliseconds / 1000f * speed;
+                X -= turret_step;
                 Turrets[i] = new Vector2(X, Turrets[i].Y);
             }
 
@@ -349,14 +354,15 @@ namespace WindowsGame1
 
 
         /// <summary>
-        /// Hit when the hero's X plus its 47-pixel width fits inside a 66-pixel tower span and the
-        /// hero is below the tower top plus 10.
+        /// Hit when the hero's X plus its 47-pixel width fits inside a 66-pixel tower span, where the
+        /// tower is or anywhere it passed over on its last step, and the hero is below the tower top
+        /// plus 10.
         /// </summary>
         public bool CheckCollisions()
         {
             for (int i = 0; i < Turrets.Count; i++ )
             {
-                if (rammus_position.X > Turrets[i].X && (rammus_position.X +47) < (Turrets[i].X + 66) && rammus_position.Y > Turrets[i].Y + 10 )
+                if (rammus_position.X > Turrets[i].X && (rammus_position.X +47) < (Turrets[i].X + 66 + turret_step) && rammus_position.Y > Turrets[i].Y + 10 )
                 {
                     return true;
                 }

@@ -165,9 +165,9 @@ namespace WindowsGame1
             else if (button_over == 4)
                 spriteBatch.Draw(client_options, new Rectangle(714, 42, 69, 27), Color.White);
             else if (button_over == 5)
-                spriteBatch.Draw(plus_over, new Rectangle(540, 184, 32, 35), Color.White);
+                spriteBatch.Draw(minus_over, new Rectangle(540, 184, 32, 35), Color.White);
             else if (button_over == 6)
-                spriteBatch.Draw(minus_over, new Rectangle(660, 184, 32, 35), Color.White);
+                spriteBatch.Draw(plus_over, new Rectangle(660, 184, 32, 35), Color.White);
             else if (button_over == 7)
                 spriteBatch.Draw(mute_over, new Rectangle(561, 263, 112, 45), Color.White);
 

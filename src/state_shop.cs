@@ -59,15 +59,15 @@ namespace WindowsGame1
             santa = Content.Load<Texture2D>("santa_over");
             worn = Content.Load<Texture2D>("worn");
 
-            // Strictly greater-than thresholds, checked in rising order so the highest one passed
-            // wins: a score of 1500 gives 1, and 1501 gives 2.
-            if(score > 1100)
+            // Thresholds match the profile's badge ranges, checked in rising order so the highest
+            // one reached wins: a score of 1499 gives 1, and 1500 gives 2.
+            if(score >= 1100)
                 enabled = 1;
-            if (score > 1500)
+            if (score >= 1500)
                 enabled = 2;
-            if (score > 1800)
+            if (score >= 1800)
                 enabled = 3;
-            if (score > 2200)
+            if (score >= 2200)
                 enabled = 4;
 
         }

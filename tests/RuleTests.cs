@@ -30,13 +30,13 @@ namespace WindowsGame1.Tests
         }
 
         [Fact]
-        public void ShopUnlocksAHatPastEachLevelAndALockedSlotTakesNoClick()
+        public void ShopUnlocksAHatAtEachLevelAndALockedSlotTakesNoClick()
         {
             using Player p = new Player("0");
             p.Key("Return");
             string[] locks = { "silver_req", "gold_req", "plat_req", "diamond_req" };
-            foreach ((string best, int unlocked) in new[] { ("1100", 0), ("1101", 1), ("1500", 1), ("1501", 2),
-                ("1800", 2), ("1801", 3), ("2200", 3), ("2201", 4) })
+            foreach ((string best, int unlocked) in new[] { ("1099", 0), ("1100", 1), ("1499", 1), ("1500", 2),
+                ("1799", 2), ("1800", 3), ("2199", 3), ("2200", 4) })
             {
                 p.Best = best;
                 p.Click(576, 55);
@@ -45,7 +45,7 @@ namespace WindowsGame1.Tests
                 for (int slot = 0; slot < 4; slot++)
                     Assert.Equal(slot < unlocked ? Player.Colour("shop") : Player.Colour(locks[slot]), shot(113 + 190 * slot, 214));
             }
-            p.Best = "1101";
+            p.Best = "1100";
             p.Click(576, 55);
             p.Click(303, 214);
             Assert.Equal(Player.Colour("gold_req"), p.Shot()(303, 214));
