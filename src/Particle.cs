@@ -57,12 +57,12 @@ namespace WindowsGame1
             }
             position = position + (velocity * delta);
 
-            alpha = (((float)lifetime - fage) / (float)lifetime) *255;
+            alpha = ((lifetime - fage) / lifetime) *255;
             if (alpha < 0)
                 alpha = 0;
             alpha = 1;
 
-           color.A = (byte)255;
+           color.A = 255;
         }
 
         /// <summary>

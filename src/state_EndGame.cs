@@ -35,7 +35,7 @@ namespace WindowsGame1
                 inst = soundEffect.CreateInstance();
                 // volume runs 0 to 100 and is scaled to the 0.0 to 1.0 range a SoundEffectInstance
                 // takes; 70 becomes 0.7.
-                inst.Volume = (float)(volume * 0.01f);
+                inst.Volume = volume * 0.01f;
                 inst.Play();
             }
             endgame_background = Content.Load<Texture2D>("endgame");
@@ -56,18 +56,14 @@ namespace WindowsGame1
             // Replay area is x 624 to 794 and y 441 to 473; a press there returns 2.
             if (ms.X > 623)
             {
-                MouseState ms2 = Mouse.GetState();
-                if (ms2.X < (795))
+                if (ms.X < (795))
                 {
-                    MouseState ms3 = Mouse.GetState();
-                    if (ms3.Y > 440)
+                    if (ms.Y > 440)
                     {
-                        MouseState ms4 = Mouse.GetState();
-                        if (ms4.Y < (474))
+                        if (ms.Y < (474))
                         {
                             bReplay = true;
-                            MouseState ms5 = Mouse.GetState();
-                            if (ms5.LeftButton == ButtonState.Pressed)
+                            if (ms.LeftButton == ButtonState.Pressed)
                                 return 2;
                         }
                     }
@@ -77,21 +73,16 @@ namespace WindowsGame1
             // Home area is x 537 to 616 and y 441 to 473, next to replay, and a press there
             // returns 7.
             bHome = false;
-            MouseState ms10 = Mouse.GetState();
-            if (ms10.X > 536)
+            if (ms.X > 536)
             {
-                MouseState ms20 = Mouse.GetState();
-                if (ms20.X < (617))
+                if (ms.X < (617))
                 {
-                    MouseState ms30 = Mouse.GetState();
-                    if (ms30.Y > 440)
+                    if (ms.Y > 440)
                     {
-                        MouseState ms40 = Mouse.GetState();
-                        if (ms40.Y < (474))
+                        if (ms.Y < (474))
                         {
                             bHome = true;
-                            MouseState ms50 = Mouse.GetState();
-                            if (ms50.LeftButton == ButtonState.Pressed)
+                            if (ms.LeftButton == ButtonState.Pressed)
                                 return 7;
                         }
                     }
@@ -130,7 +121,7 @@ namespace WindowsGame1
     string no_str = numbers.ToString();
     for (int i = 0; i < no_str.Length; i++)
     {
-    int digit = (int)no_str[i];
+    int digit = no_str[i];
     // Only the characters '0' to '9' are drawn, so the minus sign of a negative number is skipped
     // and leaves a gap.
     if (digit >= 48 && digit <= 57)

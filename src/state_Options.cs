@@ -188,7 +188,7 @@ namespace WindowsGame1
     string no_str = numbers.ToString();
     for (int i = 0; i < no_str.Length; i++)
     {
-    int digit = (int)no_str[i];
+    int digit = no_str[i];
     if (digit >= 48 && digit <= 57)
     {
     digit -= 48;
