@@ -14,13 +14,13 @@ namespace WindowsGame1
     /// </summary>
     public class Game1 : Microsoft.Xna.Framework.Game
     {
-        const int MAIN_MENU = 1;
-        const int GAME = 2;
-        const int END_GAME = 3;
-        const int PROFILE = 4;
-        const int SHOP = 5;
-        const int OPTIONS = 6;
-        const int MAIN_STAGE = 7;
+        public const int MAIN_MENU = 1;
+        public const int GAME = 2;
+        public const int END_GAME = 3;
+        public const int PROFILE = 4;
+        public const int SHOP = 5;
+        public const int OPTIONS = 6;
+        public const int MAIN_STAGE = 7;
         public int GameScore;
 
         private GraphicsDeviceManager graphics;

@@ -53,7 +53,7 @@ namespace WindowsGame1
             // Reset each frame so the replay highlight only shows while hovered.
             bReplay = false;
             MouseState ms = Mouse.GetState();
-            // Replay area is x 624 to 794 and y 441 to 473; a press there returns 2.
+            // Replay area is x 624 to 794 and y 441 to 473; a press there returns GAME.
             if (ms.X > 623)
             {
                 if (ms.X < (795))
@@ -64,14 +64,14 @@ namespace WindowsGame1
                         {
                             bReplay = true;
                             if (ms.LeftButton == ButtonState.Pressed)
-                                return 2;
+                                return Game1.GAME;
                         }
                     }
                 }
             }
 
             // Home area is x 537 to 616 and y 441 to 473, next to replay, and a press there
-            // returns 7.
+            // returns MAIN_STAGE.
             bHome = false;
             if (ms.X > 536)
             {
@@ -83,7 +83,7 @@ namespace WindowsGame1
                         {
                             bHome = true;
                             if (ms.LeftButton == ButtonState.Pressed)
-                                return 7;
+                                return Game1.MAIN_STAGE;
                         }
                     }
                 }

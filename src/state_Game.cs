@@ -146,7 +146,7 @@ namespace WindowsGame1
         {
             // Collision is checked before anything moves, so a hit uses positions from the
             // previous frame.
-            if (CheckCollisions()) return 3;
+            if (CheckCollisions()) return Game1.END_GAME;
 
             speed += 0.3f;
             particleSystem.Update(gameTime);

@@ -51,10 +51,9 @@ namespace WindowsGame1
             // PLAY button
             if (ms.X > 328 && ms.Y > 16 && ms.X < (467) && ms.Y < (68))
             {
-                // Return codes pick the next screen: 2 play, 5 shop, 4 profile, 6 options; 0 stays
-                // on this menu.
+                // The returned id picks the next screen; 0 stays on this menu.
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 2;
+                    return Game1.GAME;
                 button_over = 1;
             }
 
@@ -62,7 +61,7 @@ namespace WindowsGame1
             if (ms.X > 532 && ms.Y > 42 && ms.X < (621) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 5;
+                    return Game1.SHOP;
                 button_over = 2;
             }
 
@@ -70,7 +69,7 @@ namespace WindowsGame1
             if (ms.X > 623 && ms.Y > 42 && ms.X < (712) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 4;
+                    return Game1.PROFILE;
                 button_over = 3;
             }
 
@@ -78,7 +77,7 @@ namespace WindowsGame1
             if (ms.X > 714 && ms.Y > 42 && ms.X < (782) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 6;
+                    return Game1.OPTIONS;
                 button_over = 4;
             }
             

@@ -29,8 +29,8 @@ namespace WindowsGame1
         {
             if (Keyboard.GetState().IsKeyDown(Keys.Enter))
             {
-                // 7 is MAIN_STAGE in Game1 and opens state_IntroState.
-                return 7;
+                // MAIN_STAGE opens state_IntroState.
+                return Game1.MAIN_STAGE;
             }
             return 0;
         }

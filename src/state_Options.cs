@@ -73,7 +73,7 @@ namespace WindowsGame1
             if (ms.X > 328 && ms.Y > 16 && ms.X < (467) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 2;
+                    return Game1.GAME;
                 button_over = 1;
             }
 
@@ -81,7 +81,7 @@ namespace WindowsGame1
             if (ms.X > 532 && ms.Y > 42 && ms.X < (621) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 5;
+                    return Game1.SHOP;
                 button_over = 2;
             }
 
@@ -89,7 +89,7 @@ namespace WindowsGame1
             if (ms.X > 623 && ms.Y > 42 && ms.X < (712) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 4;
+                    return Game1.PROFILE;
                 button_over = 3;
             }
 
@@ -97,7 +97,7 @@ namespace WindowsGame1
             if (ms.X > 714 && ms.Y > 42 && ms.X < (782) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 6;
+                    return Game1.OPTIONS;
                 button_over = 4;
             }
 

@@ -90,7 +90,7 @@ namespace WindowsGame1
                 // A press acts on the same frame it is seen, with no release check; the returned
                 // number tells the caller which screen to switch to, and 0 means stay.
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 2;
+                    return Game1.GAME;
                 button_over = 1;
             }
 
@@ -98,7 +98,7 @@ namespace WindowsGame1
             if (ms.X > 532 && ms.Y > 42 && ms.X < (621) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 5;
+                    return Game1.SHOP;
                 button_over = 2;
             }
 
@@ -106,7 +106,7 @@ namespace WindowsGame1
             if (ms.X > 623 && ms.Y > 42 && ms.X < (712) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 4;
+                    return Game1.PROFILE;
                 button_over = 3;
             }
 
@@ -114,7 +114,7 @@ namespace WindowsGame1
             if (ms.X > 714 && ms.Y > 42 && ms.X < (782) && ms.Y < (68))
             {
                 if (ms.LeftButton == ButtonState.Pressed)
-                    return 6;
+                    return Game1.OPTIONS;
                 button_over = 4;
             }
 
