@@ -66,7 +66,7 @@ namespace WindowsGame1
 
         public override void Enter(ContentManager cont)
         {
-            jmpFactor = 400;
+            jmpFactor = JUMP_HEIGHT;
             Content = cont;
             soundEffect = Content.Load<SoundEffect>("main_theme");
             rammusOk = Content.Load<SoundEffect>("Rammus_Select");
@@ -166,8 +166,7 @@ namespace WindowsGame1
             {
                 // New towers appear at X 1000, past the 800-wide view, so they scroll in from the
                 // right.
-                Vector2 T = new Vector2(1000, GROUND_LEVEL-105);
-                Turrets.Add(T);
+                Turrets.Add(new Vector2(1000, GROUND_LEVEL-105));
                 Random r = new Random();
                 // The gap between towers shrinks as speed rises; at speed 500 it is 0.8 to 1.5
                 // seconds.
@@ -190,7 +189,7 @@ namespace WindowsGame1
                 isGrounded = true;
                 // The climb per frame scales with jmpFactor, so the rise slows to a peak as
                 // jmpFactor runs down to 0.
-                rammus_position.Y -= speed / 50 * jmpFactor / 400;
+                rammus_position.Y -= speed / 50 * jmpFactor / JUMP_HEIGHT;
                 jmpFactor -= delta * (speed * 2); 
                 if (jmpFactor <= 0)
                 {
@@ -205,18 +204,18 @@ namespace WindowsGame1
 
             else 
             {
-                // Falling speeds up as jmpFactor refills toward its cap of 400.
+                // Falling speeds up as jmpFactor refills toward its cap, JUMP_HEIGHT.
                 jmpFactor += delta * (speed*2);
-                if (jmpFactor >= 400)
-                    jmpFactor = 400;
+                if (jmpFactor >= JUMP_HEIGHT)
+                    jmpFactor = JUMP_HEIGHT;
                 if (rammus_position.Y < GROUND_LEVEL)
                 {
-                    rammus_position.Y += speed / 50 * jmpFactor / 400;
+                    rammus_position.Y += speed / 50 * jmpFactor / JUMP_HEIGHT;
                 }
                 else
                 {
                     isJumping = false;
-                    jmpFactor = 400;
+                    jmpFactor = JUMP_HEIGHT;
                     // Snaps back to ground level, since the last fall step can go past it.
                     rammus_position.Y = GROUND_LEVEL;
                     isGrounded = true;
