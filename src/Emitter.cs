@@ -26,14 +26,14 @@ namespace WindowsGame1
             ra = new Random();
         }
 
-        public void init(float life, float rand, Vector2 pos, float ammount, Vector2 vel, Texture2D tex)
+        public void init(float life, float rand, Vector2 pos, float amount, Vector2 vel, Texture2D tex)
         {
             texture = tex;
             Lifetime = life;
             randFactor = rand;
             Position = pos;
             velocity = vel;
-            for (int i = 0; i < ammount; i++)
+            for (int i = 0; i < amount; i++)
             {
                 Particle ps = new Particle();
                 // Each particle starts at a random age in [0, Lifetime) so a burst does not expire

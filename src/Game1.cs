@@ -61,16 +61,16 @@ namespace WindowsGame1
         {
             if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed)
                 this.Exit();
-            int i = currentState.Update(gameTime);
-            if (i == MAIN_MENU)
+            int nextState = currentState.Update(gameTime);
+            if (nextState == MAIN_MENU)
             {
                 ChangeState(new state_MainMenu());
             }
-            else if (i == GAME)
+            else if (nextState == GAME)
             {
                 ChangeState(new state_Game());
             }
-            else if (i == END_GAME)
+            else if (nextState == END_GAME)
             { // if lose
 
                 // The cast holds only because END_GAME is returned by state_Game; any other state
@@ -93,21 +93,21 @@ namespace WindowsGame1
 
                 ChangeState(new state_EndGame());
             }
-            else if (i == PROFILE)
+            else if (nextState == PROFILE)
             {            
                 ChangeState(new state_Profile());
                
             }
-            else if (i == MAIN_STAGE)
+            else if (nextState == MAIN_STAGE)
             {
                 ChangeState(new state_IntroState());
 
             }
-            else if (i == SHOP)
+            else if (nextState == SHOP)
             {
                 ChangeState(new state_shop());
             }
-            else if (i == OPTIONS)
+            else if (nextState == OPTIONS)
             {
                 ChangeState(new state_Options());
             }
