@@ -29,9 +29,9 @@ namespace WindowsGame1
         Texture2D worn;
 
         /// <summary>
-        /// Number of unlocked hats, 0 to 4; hat n can be chosen only when enabled &gt;= n.
+        /// Number of unlocked hats, 0 to 4; hat n can be chosen only when unlocked &gt;= n.
         /// </summary>
-        int enabled = 0;
+        int unlocked = 0;
 
         /// <summary>
         /// Which button the mouse is over this frame, so Render draws its highlight; 0 means none.
@@ -62,13 +62,13 @@ namespace WindowsGame1
             // Thresholds match the profile's badge ranges, checked in rising order so the highest
             // one reached wins: a score of 1499 gives 1, and 1500 gives 2.
             if(score >= 1100)
-                enabled = 1;
+                unlocked = 1;
             if (score >= 1500)
-                enabled = 2;
+                unlocked = 2;
             if (score >= 1800)
-                enabled = 3;
+                unlocked = 3;
             if (score >= 2200)
-                enabled = 4;
+                unlocked = 4;
 
         }
         public override void Exit()
@@ -124,22 +124,22 @@ namespace WindowsGame1
             {
                 // Clicking a locked slot does nothing, so the hat cannot go past what the score
                 // has unlocked.
-                if(ms.LeftButton == ButtonState.Pressed && enabled >= 1)
+                if(ms.LeftButton == ButtonState.Pressed && unlocked >= 1)
                     hat = 1;
             }
             if(ms.X > 223 && ms.Y > 107 && ms.X < (382) && ms.Y < (321))
             {
-                if(ms.LeftButton == ButtonState.Pressed && enabled >= 2)
+                if(ms.LeftButton == ButtonState.Pressed && unlocked >= 2)
                     hat = 2;
             }
             if(ms.X > 413 && ms.Y > 107 && ms.X < (572) && ms.Y < (321))
             {
-                if(ms.LeftButton == ButtonState.Pressed && enabled >= 3)
+                if(ms.LeftButton == ButtonState.Pressed && unlocked >= 3)
                     hat = 3;
             }
             if(ms.X > 603 && ms.Y > 107 && ms.X < (762) && ms.Y < (321))
             {
-                if(ms.LeftButton == ButtonState.Pressed && enabled >= 4)
+                if(ms.LeftButton == ButtonState.Pressed && unlocked >= 4)
                     hat = 4;
             }
             if(ms.X > 14 && ms.Y > 378 && ms.X < (142) && ms.Y < (427))
@@ -188,13 +188,13 @@ namespace WindowsGame1
                 spriteBatch.Draw(santa, new Rectangle(656, 378, 129, 50), Color.White);
 
             // The requirement image covers each slot that is still locked.
-            if (enabled < 1)
+            if (unlocked < 1)
                 spriteBatch.Draw(req_silver, new Rectangle(33, 107, 160, 215), Color.White);
-            if (enabled < 2)
+            if (unlocked < 2)
                 spriteBatch.Draw(req_gold, new Rectangle(223, 107, 160, 215), Color.White);
-            if (enabled < 3)
+            if (unlocked < 3)
                 spriteBatch.Draw(req_plat, new Rectangle(413, 107, 160, 215), Color.White);
-            if (enabled < 4)
+            if (unlocked < 4)
                 spriteBatch.Draw(req_diamond, new Rectangle(603, 107, 160, 215), Color.White);
             
             // Marks the chosen slot; hat 3 puts the marker at x 33 + 190 * 2 = 413.
