@@ -63,8 +63,8 @@ namespace WindowsGame1
         public override int Update(GameTime gameTime)
         {
             MouseState m = Mouse.GetState();
-            // Clicks inside this fixed rectangle, in 800x480 screen pixels, return MAIN_STAGE, which opens
-            // the intro screen.
+            // Clicks inside this fixed rectangle, in 800x480 screen pixels, return MAIN_STAGE, which
+            // opens the intro screen.
             if (m.X > 180 && m.Y > 35 && m.X < 293 && m.Y < 72 && m.LeftButton == ButtonState.Pressed)
             {
                         return Game1.MAIN_STAGE;
